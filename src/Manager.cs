@@ -4,8 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 
-public enum key{ c, cSharp, d, dSharp, e, f, fSharp, g, gSharp, a, aSharp, b}
-public enum noteLength {whole, wholeDotted, half, halfDotted, quarter, quarterDotted, eighth, eighthDotted, sixteenth, sixteenthDotted, none};
 /// <summary>
 /// One scheduled playback item, either a chord or a metronome click; a list of these is sorted by
 /// timeToPlay.
