@@ -20,7 +20,7 @@ public class Player {
 	public static void Main (string[] args) {
 		Player player = new Player (args.Length > 0 ? args [0] : ".");
 		string line;
-		while (!Engine.quitCalled && (line = Console.ReadLine ()) != null && line.Trim () != "quit") {
+		while (!Engine.quitCalled && (line = Console.ReadLine ()) != null) {
 			player.run (line);
 		}
 	}
@@ -76,6 +76,8 @@ public class Player {
 		for (int i = 0; i < 60 && saveLoad.descriptionText.text == before; i++) {
 			Engine.runFrame ();
 		}
+		// OK or Cancel is tapped on a later frame.
+		Engine.runFrame ();
 		if (okay) {
 			saveLoad.okaySaveDescription ();
 		} else {
@@ -87,7 +89,8 @@ public class Player {
 		Manager manager = Manager.theManager;
 		string[] words = line.Split (' ');
 		string rest = line.Substring (words [0].Length).Trim ();
-		int number = words.Length > 1 && char.IsDigit (words [1] [0]) ? int.Parse (words [1]) : 0;
+		int number;
+		int.TryParse (words.Length > 1 ? words [1] : "", out number);
 		switch (words [0]) {
 		case "show":
 			show ();

@@ -89,8 +89,7 @@ namespace UnityEngine {
 
 		static void markDestroying (Object obj) {
 			obj.destroying = true;
-			GameObject gameObject = obj as GameObject;
-			if (gameObject != null) {
+			if (obj is GameObject gameObject) {
 				foreach (Component component in gameObject.components) {
 					component.destroying = true;
 				}
@@ -102,9 +101,7 @@ namespace UnityEngine {
 
 		internal static void finishDestroy (Object obj) {
 			obj.destroyed = true;
-			GameObject gameObject = obj as GameObject;
-			Component component = obj as Component;
-			if (gameObject != null) {
+			if (obj is GameObject gameObject) {
 				gameObject.transform.SetParent (null);
 				Engine.objects.Remove (gameObject);
 				foreach (Component each in gameObject.components) {
@@ -113,7 +110,7 @@ namespace UnityEngine {
 				foreach (Transform child in gameObject.transform.children.ToArray ()) {
 					finishDestroy (child.gameObject);
 				}
-			} else if (component != null) {
+			} else if (obj is Component component) {
 				component.gameObject.components.Remove (component);
 			}
 		}
