@@ -42,7 +42,7 @@ public class AdManager : MonoBehaviour
 
 	public void showAd()
 	{
-		adsOn = SaveLoad.saveLoadScript.adsOn;
+		adsOn = SaveLoad.saveLoadScript.listOfSaves.adsOn;
 
 		// The saved flag wins over the field, so a purchase recorded in the save disables ads even
 		// if this field was set elsewhere.
@@ -51,6 +51,7 @@ public class AdManager : MonoBehaviour
 		}
 		else if (Advertisement.IsReady()) {
 			Advertisement.Show ();
+			StartCoroutine (WaitForAd ());
 		} 
 	}
 

@@ -483,7 +483,9 @@ public class Manager : MonoBehaviour {
 		updateChordNotes ();
 	}
 	public void updateStartingIndex(){//THIS CONVERTS CURRENT KEY TO STARTINGINDEX
-		if (currentKey == key.cSharp) {//set to cSharp/dFlat
+		if (currentKey == key.c) {
+			startingIndex = 0;
+		} else if (currentKey == key.cSharp) {//set to cSharp/dFlat
 			startingIndex = 1;
 		} else if (currentKey == key.d) {
 			startingIndex = 2;

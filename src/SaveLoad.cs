@@ -39,6 +39,7 @@ public class SaveLoad : MonoBehaviour {
 		adsOn = false;
 
 		listOfSaves = new SavedChordProgression();
+		listOfSaves.adsOn = true;
 
 		// A failed load writes out the empty list, so the file on disk is replaced with one that
 		// loads next time.
@@ -312,11 +313,12 @@ public class SaveLoad : MonoBehaviour {
 		Vector3 newPos = newClickConsole.transform.localPosition;
 		newPos.y = -20;
 		newClickConsole.transform.localPosition = newPos;
+		saveObjects.Add (newClickConsole.GetComponentInChildren<SaveButtonsClick> ());
 	}
 		
 	/// <summary>
-	/// Only entries made in this session are in saveObjects; entries built by loadSaveObject are
-	/// not closed here.
+	/// Closes the buttons of every entry in saveObjects, those made in this session and those read
+	/// from the file.
 	/// </summary>
 	public void closeAllButtons () { //closes all saveButton click bars when another one is pressed.
 		for (int i = 0; i < saveObjects.Count; i++) {
