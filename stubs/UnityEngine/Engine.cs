@@ -258,10 +258,7 @@ namespace UnityEngine {
 		public Vector2 sizeDelta { get; set; }
 	}
 
-	public class YieldInstruction {
-	}
-
-	public class WaitForSeconds : YieldInstruction {
+	public class WaitForSeconds {
 		internal readonly float seconds;
 
 		public WaitForSeconds (float seconds) {
@@ -269,7 +266,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class WaitForEndOfFrame : YieldInstruction {
+	public class WaitForEndOfFrame {
 	}
 
 	/// <summary>
@@ -289,7 +286,7 @@ namespace UnityEngine {
 		internal static readonly List<Object> dying = new List<Object> ();
 		static bool lateInFrame, inFrame;
 
-		public static int frameCount { get; private set; }
+		static int frameCount;
 		public static bool quitCalled { get; internal set; }
 		public static TouchScreenKeyboard keyboard { get; internal set; }
 
