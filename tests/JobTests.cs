@@ -172,8 +172,7 @@ public class JobTests {
 	public void removeTakesTheEntryOffTheListAndTheFile () {
 		App app = new App ();
 		app.run ("save first", "save second", "remove 0");
-		Assert.Equal ("saved 0:", app.shown ("saved") [0].Substring (0, 8));
-		Assert.Single (app.shown ("saved"));
+		Assert.EndsWith (" second", Assert.Single (app.shown ("saved")));
 		app.start ();
 		Assert.Single (app.scene.saveLoad.listOfSaves.saves);
 		Assert.Equal ("second", app.scene.saveLoad.listOfSaves.saves [0].saveDescription);
