@@ -98,6 +98,9 @@ public class Player {
 		case "drag":
 			drag (manager.allDragObjects [number], manager.allSlots [int.Parse (words [2])]);
 			break;
+		case "move":
+			drag (chordIn (number), manager.allSlots [int.Parse (words [2])]);
+			break;
 		case "bin":
 			drag (chordIn (number), scene.bin);
 			break;
@@ -191,7 +194,7 @@ public class Player {
 			manager.exitApp ();
 			break;
 		default:
-			Console.WriteLine ("commands: show, drag C S, bin S, length S NAME, seventh S, ninth S, play, stop, wait SECONDS, bpm N, key N, timesig CODE, add, delete S, clear, save TEXT, cancel TEXT, load N, remove N, ad, buy, restore, help, offclick, quit");
+			Console.WriteLine ("commands: show, drag C S, move S T, bin S, length S NAME, seventh S, ninth S, play, stop, wait SECONDS, bpm N, key N, timesig CODE, add, delete S, clear, save TEXT, cancel TEXT, load N, remove N, ad, buy, restore, help, offclick, quit");
 			break;
 		}
 	}

@@ -9,14 +9,12 @@ public class Delete : MonoBehaviour {
 		// order.
 		int index = Manager.theManager.getDeleteIndex (gameObject);
 
-		// Removes by value, which drops the first equal entry; for the note value and length lists
-		// that may be an earlier duplicate rather than this index.
-		Manager.theManager.allSlots.Remove (Manager.theManager.allSlots [index]);
+		Manager.theManager.allSlots.RemoveAt (index);
 		Manager.theManager.updateSlotIndexs ();
-		Manager.theManager.deleteObjects.Remove (Manager.theManager.deleteObjects [index]);
-		Manager.theManager.audioSliders.Remove (Manager.theManager.audioSliders [index]);
-		Manager.theManager.allNoteValues.Remove (Manager.theManager.allNoteValues [index]);
-		Manager.theManager.allNoteLengths.Remove (Manager.theManager.allNoteLengths [index]);
+		Manager.theManager.deleteObjects.RemoveAt (index);
+		Manager.theManager.audioSliders.RemoveAt (index);
+		Manager.theManager.allNoteValues.RemoveAt (index);
+		Manager.theManager.allNoteLengths.RemoveAt (index);
 
 		Manager.theManager.deleteOffClickPanel.SetActive (false);
 

@@ -11,7 +11,7 @@ public class SaveButtonsClick : MonoBehaviour {//This class has the code for all
 		// Eases the buttons' scale toward 1 when shown and 0 when hidden, at a rate of 6 per
 		// second.
 		temp.y = Mathf.Lerp (temp.y, buttonsShow ? 1 : 0, Time.deltaTime * 6f);
-		temp.x = Mathf.Lerp (temp.y, buttonsShow ? 1 : 0, Time.deltaTime * 6f);
+		temp.x = Mathf.Lerp (temp.x, buttonsShow ? 1 : 0, Time.deltaTime * 6f);
 		buttons.localScale = temp;
 		// Refreshed every frame, so load always uses the entry's current place in the list, even
 		// after other saves are deleted.

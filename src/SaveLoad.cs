@@ -41,8 +41,8 @@ public class SaveLoad : MonoBehaviour {
 		listOfSaves = new SavedChordProgression();
 		listOfSaves.adsOn = true;
 
-		// A failed load writes out the empty list, so the file on disk is replaced with one that
-		// loads next time.
+		// A failed load keeps the unreadable file as savedGames.mi.bak, then writes out the empty
+		// list, so the file on disk is replaced with one that loads next time.
 		try
         {
 			load();
@@ -52,6 +52,7 @@ public class SaveLoad : MonoBehaviour {
 		}
 		catch
         {
+			File.Copy (Application.persistentDataPath + "/savedGames.mi", Application.persistentDataPath + "/savedGames.mi.bak", true);
 			save();
 		}
 	}

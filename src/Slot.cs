@@ -55,6 +55,12 @@ public class Slot : MonoBehaviour, IDropHandler {
 			gameManager.cloneObject (DragDrop.itemBeingDragged.GetComponent<DragDrop> ());
 			attatchedChord = DragDrop.itemBeingDragged.GetComponent<DragDrop> ();
 		}
+		// A chord moved here from another slot leaves that slot empty.
+		for (int i = 0; i < gameManager.allSlots.Count; i++) {
+			if (gameManager.allSlots [i] != this && gameManager.allSlots [i].getAttatchedChord () == attatchedChord) {
+				gameManager.allSlots [i].setAttatchedChord ();
+			}
+		}
 	}
 
 	/// <summary>

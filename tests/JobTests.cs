@@ -35,6 +35,8 @@ public class JobTests {
 		Assert.Equal (3, app.manager.allSlots [0].getAttatchedChord ().getIndexNumber ());
 		Assert.True (placed == null);
 		Assert.Contains ("49 chords on the bar", app.shown ("key") [0]);
+		app.run ("move 0 1");
+		Assert.Equal (new[] { "slot 0: empty, none (image none)", "slot 1: IV (3), none (image none):" }, app.shown ("slot").Take (2));
 	}
 
 	[Fact]
@@ -142,7 +144,7 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void savedListIsReadAtStartAndABadFileIsReplaced () {
+	public void savedListIsReadAtStartAndABadFileIsKeptAndReplaced () {
 		App app = new App ();
 		app.run ("save first", "save second");
 		app.start ();
@@ -151,6 +153,7 @@ public class JobTests {
 		app.start ();
 		Assert.Empty (app.shown ("saved"));
 		Assert.True (new FileInfo (app.saveFile).Length > 0);
+		Assert.Equal ("not a save file", File.ReadAllText (app.saveFile + ".bak"));
 		app.start ();
 		Assert.Empty (app.scene.saveLoad.listOfSaves.saves);
 	}
