@@ -639,7 +639,6 @@ public class Manager : MonoBehaviour {
 	}
 	public void clearSlots(){
 		stopAllChords ();
-		int startIndex = allSlots.Count;
 		// Deleting from the end ends this loop only if each delete() removes its own entry from
 		// deleteObjects.
 		while (deleteObjects.Count > 0){

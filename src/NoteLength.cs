@@ -14,7 +14,7 @@ public class NoteLength : MonoBehaviour {//this has all the behaviour for the no
 	public void click(){
 		// Which slot to change is stored here, because NoteLengthPicked only reads
 		// noteValueIndexClicked.
-		Manager.theManager.pickNoteAnimation (base.gameObject.transform.position);//start to bring the options select bar
+		Manager.theManager.pickNoteAnimation (transform.position);//start to bring the options select bar
 		Manager.theManager.deleteOffClickPanel.transform.SetAsLastSibling ();//to make sure the off delete function properly
 		Manager.theManager.deleteOffClickPanel.SetActive (true);
 		// Raised after the off-click panel so the bar sits above it and stays clickable.

@@ -21,7 +21,7 @@ public class NoteLengthPicked : MonoBehaviour {//this class has the behaviour fo
 		// slot.
 		Manager.theManager.allNoteValues [Manager.theManager.noteValueIndexClicked].transform.localScale = this.transform.localScale;//set the scale
 		RectTransform givenRect = Manager.theManager.allNoteValues [Manager.theManager.noteValueIndexClicked].transform.GetComponent<RectTransform>();
-		RectTransform thisRect = base.transform.GetComponent<RectTransform>();
+		RectTransform thisRect = transform.GetComponent<RectTransform>();
 		givenRect.sizeDelta = new Vector2 (thisRect.sizeDelta.x, thisRect.sizeDelta.y);//set the correct size of the UI element
 		givenRect.localPosition = new Vector2 (thisRect.localPosition.x, thisRect.localPosition.y);//set correct position
 		Manager.theManager.pickNoteAnimationOff ();

@@ -15,7 +15,7 @@ public class SaveButtonsClick : MonoBehaviour {//This class has the code for all
 		buttons.localScale = temp;
 		// Refreshed every frame, so load always uses the entry's current place in the list, even
 		// after other saves are deleted.
-		childIndex = base.transform.parent.GetSiblingIndex ();
+		childIndex = transform.parent.GetSiblingIndex ();
 	}
 	public void setButtonsShow(bool input){
 		buttonsShow = input;
@@ -28,7 +28,7 @@ public class SaveButtonsClick : MonoBehaviour {//This class has the code for all
 	public void delete(){
 		SaveLoad.saveLoadScript.removeSaveObject (this);//First remove the object from the list in the program
 		Destroy (buttons.gameObject);//then destroy the GameObject
-		Destroy (base.transform.parent.gameObject);//destroy its parent because the button is delete and the parent holds the actual image and text value
+		Destroy (transform.parent.gameObject);//destroy its parent because the button is delete and the parent holds the actual image and text value
 		clickOffPanel.SetActive (false);//turn off the off click panel
 		// Write the saves again after removal so the deletion persists, then renumber the
 		// remaining entries.

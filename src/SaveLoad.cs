@@ -207,14 +207,14 @@ public class SaveLoad : MonoBehaviour {
 	public void createSaveObject (string description) {
 		DateTime currentTime = DateTime.Now;
 
-		GameObject newSave = Instantiate (savePrefab, new Vector3(0,0,0), new Quaternion (0,0,0,0)) as GameObject;
+		GameObject newSave = Instantiate (savePrefab, new Vector3(0,0,0), new Quaternion (0,0,0,0));
 		newSave.transform.SetParent (saveParent.transform);
 		newSave.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
 		newSave.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = currentTime.ToString("dd/MM/yy");
 		newSave.transform.GetChild (1).GetChild (0).GetComponent<Text>().text = currentTime.ToString("HH:mm");
 		newSave.transform.GetChild (2).GetChild (0).GetComponent<Text>().text = description;
 
-		GameObject newClickConsole = Instantiate (clickPrefab, new Vector3(0,0,0), new Quaternion (0,0,0,0)) as GameObject;
+		GameObject newClickConsole = Instantiate (clickPrefab, new Vector3(0,0,0), new Quaternion (0,0,0,0));
 		newClickConsole.transform.SetParent (newSave.transform);
 		newClickConsole.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
 		newClickConsole.SetActive (true);
@@ -300,14 +300,14 @@ public class SaveLoad : MonoBehaviour {
 	public void loadSaveObject (SaveIcon input) {
 		// Seconds are not stored, so they are always 0 here.
 		DateTime time = new DateTime (input.year, input.month, input.day, input.hour, input.minute, 0);
-		GameObject newSave = Instantiate (savePrefab, new Vector3(0,0,0), new Quaternion (0,0,0,0)) as GameObject;
+		GameObject newSave = Instantiate (savePrefab, new Vector3(0,0,0), new Quaternion (0,0,0,0));
 		newSave.transform.SetParent (saveParent.transform);
 		newSave.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
 		newSave.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = time.ToString("dd/MM/yy");
 		newSave.transform.GetChild (1).GetChild (0).GetComponent<Text>().text = time.ToString("HH:mm");
 		newSave.transform.GetChild (2).GetChild (0).GetComponent<Text>().text = input.saveDescription;
 
-		GameObject newClickConsole = Instantiate (clickPrefab, new Vector3(0,0,0), new Quaternion (0,0,0,0)) as GameObject;
+		GameObject newClickConsole = Instantiate (clickPrefab, new Vector3(0,0,0), new Quaternion (0,0,0,0));
 		newClickConsole.transform.SetParent (newSave.transform);
 		newClickConsole.transform.localScale = new Vector3 (1.0f, 1.0f, 1.0f);
 		newClickConsole.SetActive (true);
