@@ -126,9 +126,9 @@ public class SaveLoad : MonoBehaviour {
 		}
 
 		for (int i = 0; i < playSlotChildCount; i++) {
-			int index2 = loadedSave.getSlotChild (i).chordIndex;
+			int chordIndex = loadedSave.getSlotChild (i).chordIndex;
 			// -1 marks an empty slot, as written by addSlotChild.
-			if (index2 != -1) {
+			if (chordIndex != -1) {
 				DragDrop newdrag = Manager.theManager.allDragObjects [loadedSave.getSlotChild (i).chordIndex];
 				Manager.theManager.allSlots [i].setAttatchedChord (Manager.theManager.allDragObjects [loadedSave.getSlotChild (i).chordIndex]);
 				Manager.theManager.cloneAndPlaceObject (newdrag, i);

@@ -106,14 +106,14 @@ public class Slot : MonoBehaviour, IDropHandler {
 			thisChordLength = Manager.theManager.allNoteLengths [slotIndex].thisNoteLength;
 		}
 		GameObject go = gameManager.deleteObjects [slotIndex];
-		Vector3 pos = go.transform.localScale;
+		Vector3 scale = go.transform.localScale;
 		// Eases the menu's height toward 1 or 0; a larger factor makes it open and close faster.
-		pos.y = Mathf.Lerp (pos.y, dropDownActive ? 1 : 0, Time.deltaTime * 12);
-		go.transform.localScale = pos;
+		scale.y = Mathf.Lerp (scale.y, dropDownActive ? 1 : 0, Time.deltaTime * 12);
+		go.transform.localScale = scale;
 
-		pos = additionalNotesDropDown.transform.localScale;
-		pos.y = Mathf.Lerp (pos.y, additionalNotesDropDownOn ? 1 : 0, Time.deltaTime * 12);
-		additionalNotesDropDown.transform.localScale = pos;
+		scale = additionalNotesDropDown.transform.localScale;
+		scale.y = Mathf.Lerp (scale.y, additionalNotesDropDownOn ? 1 : 0, Time.deltaTime * 12);
+		additionalNotesDropDown.transform.localScale = scale;
 
 		if (dropDownActive) {
 			gameManager.deleteOffClickPanel.SetActive (true);
